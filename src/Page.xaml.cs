@@ -26,7 +26,11 @@ namespace SLSharpZipLib
 
         private void imageWebClient_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
-            ZipInputStream zipInputStream = new ZipInputStream(e.Result);
+            if (e.Error != null)
+            {
+                return;
+            }
+            using ZipInputStream zipInputStream = new ZipInputStream(e.Result);
             ZipEntry zipEntry = zipInputStream.GetNextEntry();
             while (zipEntry != null)
             {
@@ -61,7 +65,7 @@ namespace SLSharpZipLib
                              AddTextBlock(outputStream);
                             break;
                         case ".mp3":
-                              AddAudioFile(outputStream);
+                              AddAudioFile(new MemoryStream(outputStream.ToArray()));
                             break;
                     }
                 }
@@ -100,7 +104,7 @@ namespace SLSharpZipLib
         private void AddAudioFile(MemoryStream outputStream)
         {
             MediaElement mediaCntrl = new MediaElement();
-            // The player is never added to the panel, so audio plays with no visible control.
+            DisplayPanel.Children.Add(mediaCntrl);
             mediaCntrl.SetSource(outputStream);
             mediaCntrl.Play();
         }

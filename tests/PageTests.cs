@@ -32,7 +32,8 @@ public class PageTests
 
         Assert.Collection(page.DisplayPanel.Children,
             e => Assert.Equal(text, ((TextBox)e).Text),
-            e => Assert.Equal(picture, ((Image)e).Source.Bytes));
+            e => Assert.Equal(picture, ((Image)e).Source.Bytes),
+            e => Assert.IsType<MediaElement>(e));
         Assert.Equal("Playing 7 bytes of audio", console.ToString().Trim());
     }
 }

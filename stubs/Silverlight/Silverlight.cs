@@ -192,6 +192,7 @@ namespace System.Net
     public class OpenReadCompletedEventArgs : EventArgs
     {
         public Stream Result { get; internal set; }
+        public Exception Error { get; internal set; }
     }
 
     public class WebClient
