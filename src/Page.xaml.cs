@@ -19,12 +19,12 @@ namespace SLSharpZipLib
             InitializeComponent();
 
             WebClient webClient = new WebClient();
-            webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(imageWebClient_OpenReadCompleted);
+            webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(webClient_OpenReadCompleted);
             webClient.OpenReadAsync(new System.Uri("../data.zip", UriKind.Relative));
         }
 
 
-        private void imageWebClient_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
+        private void webClient_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
             if (e.Error != null)
             {
