@@ -20,7 +20,7 @@ namespace SLSharpZipLib
 
             WebClient webClient = new WebClient();
             webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(webClient_OpenReadCompleted);
-            webClient.OpenReadAsync(new System.Uri("../data.zip", UriKind.Relative));
+            webClient.OpenReadAsync(new Uri("../data.zip", UriKind.Relative));
         }
 
 
